@@ -1,0 +1,16 @@
+namespace LorsaNo
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using LorsaNo;
+
+    public partial class Ship : UserControl
+    {
+        public Ship()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -42,7 +42,9 @@ namespace LorsaNo
                 map = GenerateMyPixels();
                 pngGen.SetPixelColorData(map);
                 BitmapImage bmp = new BitmapImage();
-                bmp.SetSource(pngGen.CreateStream());
+                bmp.BeginInit();
+                bmp.StreamSource = pngGen.CreateStream();
+                bmp.EndInit();
                 myImageElement.Source = bmp;
           
         }

@@ -120,7 +120,7 @@ namespace LorsaNo
         /// <param name="ElapsedTime">The time that has passed since the last frame</param>
         public virtual void Update(TimeSpan ElapsedTime)
         {
-            if (Velocity != Vector.Zero)
+            if (Velocity != new Vector())
                 Position += Velocity * ElapsedTime.TotalSeconds;
 
 

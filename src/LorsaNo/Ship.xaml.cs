@@ -4,7 +4,6 @@ namespace LorsaNo
     using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using LorsaNo;
 
     public partial class Ship : UserControl
     {

@@ -1,5 +1,3 @@
-using System.Windows;
-using System.Windows.Media;
 namespace LorsaNo
 {
     using System;

@@ -123,15 +123,12 @@ namespace LorsaNo
                 _lastFPS = DateTime.Now;
             }
 
-            double xa, ya;
             if (toRotate)
             {
-                xa = xMouse;
-                ya = yMouse;
-                rotateY((xa - rotateAmountX) / -7);
-                rotateAmountX = xa;
-                rotateX((ya - rotateAmountY) / 7);
-                rotateAmountY = ya;
+                rotateY((xMouse - rotateAmountX) / -7);
+                rotateAmountX = xMouse;
+                rotateX((yMouse - rotateAmountY) / 7);
+                rotateAmountY = yMouse;
             }
             for (int j = 0; j < Lines.Count; j++)
             {

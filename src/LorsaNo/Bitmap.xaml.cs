@@ -34,7 +34,7 @@ namespace LorsaNo
             _fps++;
             if ((DateTime.Now - _lastFPS).Seconds >= 1)
             {
-                FPS.Text = (_fps.ToString() + " FPS");
+                FPS.Text = _fps.ToString() + " FPS";
                 _fps = 0;
                 _lastFPS = DateTime.Now;
             }

@@ -152,14 +152,14 @@ namespace LorsaNo
             for (int t = 0; t < Lines.Count; t++)
             {
                 {
-                    double temp0 = Lines[t][1] - centY, temp2 = Lines[t][2] - centZ;
-                    double nx0 = temp0 * cosRX + temp2 * senRX, nz = -temp0 * senRX + temp2 * cosRX;
-                    Lines[t][1] = nx0 + centY;
+                    double temp1 = Lines[t][1] - centY, temp2 = Lines[t][2] - centZ;
+                    double ny1 = temp1 * cosRX + temp2 * senRX, nz = -temp1 * senRX + temp2 * cosRX;
+                    Lines[t][1] = ny1 + centY;
                     Lines[t][2] = nz + centZ;
-                    temp0 = Lines[t][4] - centY;
+                    temp1 = Lines[t][4] - centY;
                     temp2 = Lines[t][5] - centZ;
-                    nx0 = temp0 * cosRX + temp2 * senRX; nz = -temp0 * senRX + temp2 * cosRX;
-                    Lines[t][4] = nx0 + centY;
+                    ny1 = temp1 * cosRX + temp2 * senRX; nz = -temp1 * senRX + temp2 * cosRX;
+                    Lines[t][4] = ny1 + centY;
                     Lines[t][5] = nz + centZ;
                 }
             }
